@@ -15,6 +15,11 @@ public static class bamen {
 	public static void touroku() {
 		Runtime.AddScene("title", bamen_title.tsukuru);
 		Runtime.AddScene("heya", bamen_heya.tsukuru);
+		Runtime.AddScene("a", bamen_a.tsukuru);
+		Runtime.AddScene("score", bamen_score.tsukuru);
+		Runtime.AddScene("story", bamen_story.story);
+		Runtime.AddScene("story2", bamen_story.story2);
+		Runtime.AddScene("test", bamen_story.test);
 	}
 
 	/// <summary>An object at (x, y, z), under oya when one is given.</summary>

@@ -4,7 +4,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The home room, 10 x 10 with its floor at y = 0. The player starts at (5,1,3) facing +x: the
 /// front door (door_hantei) ahead, the book by it (boost_hantei), the left door
-/// (door_hantei_escape) at +z, the PC (Table_Big) behind and the clock (tokei_hantei) at -z.
+/// (door_hantei_escape) at +z, the PC (Table_Big) behind with the epilogue table (epi_table) before
+/// it, and the clock (tokei_hantei) at -z. mokuhyou rides 1 unit ahead of the character.
 /// </summary>
 public static class bamen_heya {
 	public static void tsukuru() {
@@ -14,7 +15,7 @@ public static class bamen_heya {
 
 		GameObject mikata = bamen.ob("mikata", 5, 0, 3);
 		bamen.ob("8", 5, 0, 3, mikata).AddComponent<Animator>();
-		GameObject mokuhyou = bamen.ob("mokuhyou", 6, 1, 3, mikata);
+		GameObject mokuhyou = bamen.ob("mokuhyou", 5, 1, 4, mikata);
 		mokuhyou.AddComponent<heya_mokuhyou>();
 		mokuhyou.AddComponent<AudioSource>();
 		bamen.hako(mokuhyou, 0.5f, 0.5f, 0.5f, true);
@@ -31,7 +32,7 @@ public static class bamen_heya {
 		bamen.hako(bamen.ob("door_hantei", 9.5f, 1, 3), 1, 2, 2, true);
 		bamen.hako(bamen.ob("boost_hantei", 9.5f, 1, 6), 1, 2, 1.5f, true);
 		bamen.hako(bamen.ob("door_hantei_escape", 5, 1, 9.5f), 2, 2, 1, true);
-		bamen.hako(bamen.ob("epi_table", 2, 1, 8), 1.5f, 2, 1.5f, true);
+		bamen.hako(bamen.ob("epi_table", 2.5f, 1, 3), 1, 2, 1, true);
 		bamen.hako(bamen.ob("tokei_hantei", 5, 1, 0.5f), 2, 2, 1, true);
 
 		bamen.moji("text");

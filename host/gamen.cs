@@ -8,24 +8,29 @@ using UnityEngine.UI;
 /// </summary>
 public static class gamen {
 	static Dictionary<Component, string> mae = new Dictionary<Component, string>();
+	static bool yomikomi;
 
+	/// <summary>A scene was loaded: the next look only takes in what the builder set, before Start runs.</summary>
 	public static void wasureru() {
 		mae.Clear();
+		yomikomi = true;
 	}
 
 	public static void miru() {
+		bool kaku = !yomikomi;
+		yomikomi = false;
 		foreach (Text t in Object.FindObjectsOfType<Text>()) {
-			kuraberu(t, t.text ?? "");
+			kuraberu(t, t.text ?? "", kaku);
 		}
 		foreach (Image img in Object.FindObjectsOfType<Image>()) {
 			string name = img.sprite == null ? "" : (img.sprite.name != "" ? img.sprite.name : "sprite " + img.sprite.texture.width + "x" + img.sprite.texture.height);
-			kuraberu(img, name);
+			kuraberu(img, name, kaku);
 		}
 	}
 
-	static void kuraberu(Component c, string now) {
+	static void kuraberu(Component c, string now, bool kaku) {
 		string old;
-		if (mae.TryGetValue(c, out old) ? old != now : now != "") {
+		if (kaku && (mae.TryGetValue(c, out old) ? old != now : now != "")) {
 			hajime.kaku(Runtime.frame + " " + c.gameObject.name + ": " + now.Replace("\n", "\\n"));
 		}
 		mae[c] = now;

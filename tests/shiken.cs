@@ -9,7 +9,7 @@ using Xunit;
 public static class shiken {
 	public static List<string> deta = new List<string>();
 
-	public static void hajimeru(string scene, int seed = 0) {
+	public static void hajimeru(string scene, System.Action mae = null, int seed = 0) {
 		foreach (FieldInfo f in typeof(static_number).GetFields(BindingFlags.Static | BindingFlags.Public)) {
 			f.SetValue(null, f.FieldType == typeof(string) ? string.Empty : (f.FieldType.IsValueType ? System.Activator.CreateInstance(f.FieldType) : null));
 		}
@@ -19,6 +19,7 @@ public static class shiken {
 		deta.Clear();
 		Runtime.errors.Clear();
 		hajime.kaku = s => deta.Add(s);
+		mae?.Invoke();
 		hajime.junbi(seed);
 		Runtime.LoadScene(scene);
 		gamen.miru();

@@ -68,7 +68,11 @@ namespace UnityEngine {
 		}
 	}
 
+	/// <summary>With the anchors at the centre, anchoredPosition is the local position's x and y.</summary>
 	public class RectTransform : Transform {
-		public Vector2 anchoredPosition;
+		public Vector2 anchoredPosition {
+			get { return localPosition; }
+			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+		}
 	}
 }
