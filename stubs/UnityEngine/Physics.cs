@@ -1,6 +1,6 @@
 // Stand-in for the game engine (UnityEngine): plain physics. Bodies move by their velocity with
 // drag and gravity and rest on a ground plane at y = 0; colliders are axis-aligned boxes; overlaps
-// send the trigger and collision messages. Nothing is pushed apart.
+// send the trigger and collision messages. Nothing is pushed apart. Each body is checked against every collider.
 using System;
 using System.Collections.Generic;
 
@@ -55,7 +55,6 @@ namespace UnityEngine {
 
 	public static class Physics {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		const float CELL = 4f;
 		static Dictionary<long, Collider[]> touching = new Dictionary<long, Collider[]>();
 
 		internal static void Reset() { touching.Clear(); }
@@ -81,25 +80,17 @@ namespace UnityEngine {
 					}
 				}
 			}
-			Dictionary<long, List<int>> grid = new Dictionary<long, List<int>>();
-			for (int i = 0; i < boxes.Count; i++) {
-				foreach (long key in Cells(boxes[i])) {
-					if (!grid.TryGetValue(key, out List<int> list)) grid[key] = list = new List<int>();
-					list.Add(i);
-				}
-			}
+			List<int> bodies = new List<int>();
+			for (int i = 0; i < boxes.Count; i++) if (boxes[i].body) bodies.Add(i);
 			Dictionary<long, Collider[]> now = new Dictionary<long, Collider[]>();
-			for (int i = 0; i < boxes.Count; i++) {
-				if (!boxes[i].body) continue;
-				foreach (long key in Cells(boxes[i])) {
-					foreach (int j in grid[key]) {
-						if (j == i || (boxes[j].body && j < i)) continue;
-						Box a = boxes[i], b = boxes[j];
-						if (a.col.gameObject == b.col.gameObject) continue;
-						if (a.max.x < b.min.x || b.max.x < a.min.x || a.max.y < b.min.y || b.max.y < a.min.y || a.max.z < b.min.z || b.max.z < a.min.z) continue;
-						Collider p = a.col.id < b.col.id ? a.col : b.col, q = p == a.col ? b.col : a.col;
-						now[((long)p.id << 32) | (uint)q.id] = new[] { p, q };
-					}
+			foreach (int i in bodies) {
+				Box a = boxes[i];
+				for (int j = 0; j < boxes.Count; j++) {
+					Box b = boxes[j];
+					if (a.max.x < b.min.x || b.max.x < a.min.x || a.max.z < b.min.z || b.max.z < a.min.z || a.max.y < b.min.y || b.max.y < a.min.y) continue;
+					if (j == i || (b.body && j < i) || a.col.gameObject == b.col.gameObject) continue;
+					Collider p = a.col.id < b.col.id ? a.col : b.col, q = p == a.col ? b.col : a.col;
+					now[((long)p.id << 32) | (uint)q.id] = new[] { p, q };
 				}
 			}
 			foreach (KeyValuePair<long, Collider[]> kv in now) {
@@ -131,14 +122,6 @@ namespace UnityEngine {
 				}
 			}
 			rb.transform.position = p;
-		}
-
-		static IEnumerable<long> Cells(Box b) {
-			int x0 = (int)Math.Floor(b.min.x / CELL), x1 = (int)Math.Floor(b.max.x / CELL);
-			int z0 = (int)Math.Floor(b.min.z / CELL), z1 = (int)Math.Floor(b.max.z / CELL);
-			for (int x = x0; x <= x1; x++)
-				for (int z = z0; z <= z1; z++)
-					yield return ((long)x << 32) | (uint)z;
 		}
 
 		static void Okuru(Collider p, Collider q, string message) {

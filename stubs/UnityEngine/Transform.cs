@@ -20,7 +20,9 @@ namespace UnityEngine {
 		public Vector3 position {
 			get {
 				if (parent_tr == null) return local_position;
-				return parent_tr.position + parent_tr.rotation * Vector3.Scale(parent_tr.lossyScale, local_position);
+				Vector3 v = Vector3.Scale(parent_tr.lossyScale, local_position);
+				Vector3 e = parent_tr.eulerAngles;
+				return parent_tr.position + (e == Vector3.zero ? v : Quaternion.Euler(e) * v);
 			}
 			set {
 				if (parent_tr == null) { local_position = value; return; }
