@@ -11,8 +11,9 @@ public class dungeon_test {
 	static Animator anime { get { return shiken.hakken<Animator>("mikata"); } }
 	static Transform rigid { get { return GameObject.Find("mikata_rigid").transform; } }
 
-	/// <summary>Enters the dungeon and clears the floor's enemies, so each test places its own.</summary>
-	static void dungeon(Action mae = null, int seed = 1) {
+	/// <summary>Enters the dungeon and clears the floor's enemies, so each test places its own. With
+	/// seed 2 the player starts in an open room.</summary>
+	static void dungeon(Action mae = null, int seed = 2) {
 		shiken.hajimeru("a", mae, seed);
 		shiken.susumu("1");
 		foreach (tekicontroler t in UnityEngine.Object.FindObjectsOfType<tekicontroler>()) {
@@ -30,6 +31,12 @@ public class dungeon_test {
 		tekicontroler tc = t.GetComponent<tekicontroler>();
 		tc.teki_shurui = shurui;
 		return tc;
+	}
+
+	/// <summary>Runs frames until the condition holds, at most max of them.</summary>
+	static void matsu(Func<bool> joutai, int max) {
+		for (int i = 0; i < max && !joutai(); i++) shiken.susumu("1");
+		Assert.True(joutai());
 	}
 
 	static int kazu(string name) {
@@ -158,5 +165,215 @@ public class dungeon_test {
 		Assert.Equal(new[] { "atk2", "C3", "idle" }, states);
 		Assert.Equal(6, trails);
 		Assert.True(hp - t.teki_HP > 250f);
+	}
+
+	[Fact]
+	public void a_full_tp_gauge_and_hissatu_run_the_cutscene_then_the_strikes_and_empty_the_gauge() {
+		dungeon();
+		tekicontroler t = teki(8, 0, 2f);
+		Camera camera = shiken.hakken<Camera>("camera");
+		MMD4MecanimMorphHelper[] morphs = GameObject.Find("mikata").GetComponents<MMD4MecanimMorphHelper>();
+		gc.mikata_tp = 999f;
+		shiken.susumu("1 hissatu", "1");
+		Assert.False(gc.hissatu_flag);
+		gc.mikata_tp = gc.mikata_maxtp;
+		shiken.susumu("1 hissatu");
+		Assert.True(gc.hissatu_flag);
+		Assert.True(static_number.maphyouji);
+		Assert.Equal("hissatu", anime.currentState);
+		float hp = t.teki_HP;
+		shiken.susumu("20");
+		Assert.Equal(39f, camera.fieldOfView);
+		Assert.Equal("お", morphs[0].morphName);
+		Assert.Equal("怒り", morphs[2].morphName);
+		Assert.Equal(1f, morphs[2].morphWeight);
+		Assert.Equal(hp, t.teki_HP);
+
+		shiken.susumu("120");
+		Assert.False(gc.hissatu_flag);
+		Assert.True(gc.hissatu_flag2);
+		Assert.False(static_number.maphyouji);
+		Assert.Equal(60f, camera.fieldOfView);
+		shiken.susumu("10");
+		Assert.Equal("hissatu2", anime.currentState);
+		Assert.True(t.teki_HP < hp);
+		Assert.Equal(gc.mikata_maxtp, gc.mikata_tp);
+		shiken.susumu("110");
+		Assert.Equal(0f, gc.mikata_tp);
+		Assert.Equal("hissatu3", anime.currentState);
+		shiken.susumu("17");
+		Assert.False(gc.hissatu_flag2);
+		Assert.Equal("idle", anime.currentState);
+		Assert.Empty(Runtime.errors);
+	}
+
+	[Fact]
+	public void shots_and_strikes_do_no_damage_during_hissatu() {
+		dungeon();
+		gc.mikata_tp = gc.mikata_maxtp;
+		shiken.susumu("1 hissatu");
+		GameObject hantei = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("hantei_moto"), rigid.position, Quaternion.identity);
+		hantei.GetComponent<teki_kougeki>().shurui = 1;
+		hantei.GetComponent<teki_kougeki>().atk = 300f;
+		shiken.susumu("2");
+		Assert.Equal(1000f, gc.mikata_HP);
+		Assert.NotNull(GameObject.Find("hantei_moto(Clone)"));
+	}
+
+	[Fact]
+	public void the_map_shows_floor_blue_goal_red_start_cyan_and_player_yellow_while_uses_remain() {
+		dungeon(() => static_number.map_kaisuu = 1);
+		Assert.Equal("map:1", shiken.moji("status_mapkaisuu"));
+		shiken.susumu("30 d", "30");
+		shiken.susumu("1 map_hyouji");
+		Assert.True(static_number.maphyouji);
+		Assert.Equal("map:0", shiken.moji("status_mapkaisuu"));
+		Texture2D map = shiken.hakken<Image>("mapgazou").sprite.texture;
+		string[,] data = mc.w_map_data;
+		Func<Vector3, Color> iro = p => map.GetPixel(5 * (int)p.x / 2 + 1, 5 * (int)p.z / 2 + 1);
+		Assert.Equal(Color.cyan, iro(GameObject.Find("start").transform.position));
+		Assert.Equal(Color.yellow, iro(GameObject.Find("mikata").transform.position));
+		Assert.Equal(Color.red, iro(GameObject.Find("goal").transform.position));
+		for (int z = 0; z < data.GetLength(1); z += 7) {
+			for (int x = 0; x < data.GetLength(0); x += 7) {
+				Color c = map.GetPixel(5 * x + 2, 5 * z + 2);
+				if (data[x, z] == "tuuro" || data[x, z] == "heya") Assert.Equal(Color.blue, c);
+				if (data[x, z] == null) Assert.Equal(Color.black, c);
+			}
+		}
+		Vector3 before = rigid.position;
+		shiken.susumu("20 w");
+		Assert.True((rigid.position - before).magnitude < 0.05f);
+		shiken.susumu("1 mouse0");
+		Assert.False(static_number.maphyouji);
+		Assert.Equal(1000f, GameObject.Find("mapgazou").transform.localPosition.y);
+		shiken.susumu("1", "1 map_hyouji");
+		Assert.False(static_number.maphyouji);
+	}
+
+	[Fact]
+	public void type_1_turns_to_the_player_and_shoots_a_shot_that_hurts_and_changes_the_face() {
+		dungeon();
+		tekicontroler t = teki(1, 4f, 0);
+		shiken.susumu("100");
+		Assert.Equal(180f, t.transform.eulerAngles.y, 1);
+		matsu(() => GameObject.Find("tama_moto(Clone)") != null, 300);
+		matsu(() => gc.mikata_HP < 1000f, 80);
+		Assert.InRange(gc.mikata_HP, 940f, 960f);
+		Assert.Equal("kaogura2_1", shiken.hakken<Image>("kaogura").sprite.name);
+		Assert.Equal("hukidasi1", shiken.hakken<Image>("hukidasi").sprite.name);
+		Assert.Equal(-310f, GameObject.Find("hukidasi").transform.localPosition.y);
+		shiken.susumu("32");
+		Assert.Null(GameObject.Find("tama_moto(Clone)"));
+		shiken.susumu("60");
+		Assert.Equal("kaogura1_1", shiken.hakken<Image>("kaogura").sprite.name);
+		Assert.Equal(-3310f, GameObject.Find("hukidasi").transform.localPosition.y);
+	}
+
+	[Fact]
+	public void a_shot_stops_at_a_wall() {
+		dungeon();
+		GameObject wall = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("kabe1"), rigid.position + new Vector3(3, 0.2f, 0), Quaternion.identity);
+		tekicontroler t = teki(1, 6f, 0);
+		matsu(() => GameObject.Find("tama_moto(Clone)") != null, 300);
+		shiken.susumu("80");
+		Assert.Equal(1000f, gc.mikata_HP);
+		Assert.Null(GameObject.Find("tama_moto(Clone)"));
+	}
+
+	[Fact]
+	public void type_2_closes_in_winds_up_and_strikes_the_spot_it_marked_for_a_big_hit() {
+		dungeon();
+		tekicontroler t = teki(2, 0, 6f);
+		matsu(() => t.step == 1, 200);
+		Assert.True(t.transform.position.z - rigid.position.z < 3.1f);
+		Assert.NotNull(GameObject.Find("Lightning_mini_moto(Clone)"));
+		matsu(() => gc.mikata_HP < 1000f, 110);
+		Assert.InRange(gc.mikata_HP, 820f, 880f);
+		Assert.Equal(1, gc.damagebig);
+		Assert.Equal("kaogura2_3", shiken.hakken<Image>("kaogura").sprite.name);
+		Assert.Equal("hukidasi2", shiken.hakken<Image>("hukidasi").sprite.name);
+		Assert.NotNull(GameObject.Find("Lightning Spark_moto(Clone)"));
+	}
+
+	[Fact]
+	public void type_3_sprays_fire_that_burns_while_the_player_stays_in_it() {
+		dungeon();
+		tekicontroler t = teki(3, 0, 2.5f);
+		matsu(() => t.step == 1, 200);
+		Assert.NotNull(GameObject.Find("fire_spray_moto(Clone)"));
+		matsu(() => t.step == 2, 70);
+		shiken.susumu("30");
+		Assert.True(gc.mikata_HP < 1000f && gc.mikata_HP > 960f);
+		Assert.True(gc.isfired);
+		Assert.Equal("hukidasi5", shiken.hakken<Image>("hukidasi").sprite.name);
+		float hp = gc.mikata_HP;
+		shiken.susumu("30");
+		Assert.True(gc.mikata_HP < hp);
+		matsu(() => t.step == 0, 160);
+		Assert.Null(GameObject.Find("fire_spray_moto(Clone)"));
+		Assert.Null(GameObject.Find("hantei_moto(Clone)"));
+	}
+
+	[Fact]
+	public void type_5_spins_and_fires_a_volley_of_seven() {
+		dungeon();
+		tekicontroler t = teki(5, 0, 6f);
+		shiken.susumu("1");
+		float y = t.transform.eulerAngles.y;
+		shiken.susumu("10");
+		Assert.Equal((y + 10f) % 360f, t.transform.eulerAngles.y, 1);
+		matsu(() => GameObject.Find("tama_moto(Clone)") != null, 450);
+		Assert.Equal(7, kazu("tama_moto(Clone)"));
+	}
+
+	[Fact]
+	public void type_7_drains_hp_and_type_8_heals_hp_and_drains_stamina() {
+		dungeon();
+		teki(7, 0, 10f);
+		float hp = gc.mikata_HP;
+		shiken.susumu("100");
+		Assert.Equal(hp - 5f, gc.mikata_HP, 1);
+
+		dungeon();
+		teki(8, 0, 5f);
+		gc.mikata_HP = 500f;
+		float stamina = gc.mikata_stamina;
+		shiken.susumu("100");
+		Assert.Equal(500f + 100 * 0.03f * 1000f / 1300f, gc.mikata_HP, 1);
+		Assert.Equal(stamina - 100 * 0.06f, gc.mikata_stamina, 1);
+	}
+
+	[Fact]
+	public void a_death_adds_score_a_variant_drops_a_power_up_and_the_body_goes_after_90_frames() {
+		dungeon();
+		tekicontroler t = teki(104, 0, 8f);
+		shiken.susumu("1");
+		t.teki_HP = 0;
+		shiken.susumu("1");
+		Assert.True(t.death_flag);
+		Assert.InRange(static_number.score, (int)((50 + 50 + 10) * 4.5f), (int)((100 + 100 + 20) * 4.5f));
+		Assert.NotEqual("", shiken.moji("jouhou_siro"));
+		shiken.susumu("88");
+		Assert.NotNull(GameObject.Find("teki_moto4(Clone)"));
+		shiken.susumu("1");
+		Assert.Null(GameObject.Find("teki_moto4(Clone)"));
+		Assert.NotNull(GameObject.Find("explosion_moto(Clone)"));
+		Assert.Equal("Score:" + static_number.score, shiken.moji("score_siro"));
+	}
+
+	[Fact]
+	public void hp_bars_follow_enemies_near_the_camera_and_park_off_screen_otherwise() {
+		dungeon();
+		tekicontroler near = teki(8, 0, 3f);
+		tekicontroler far = teki(8, 0, 14f);
+		shiken.susumu("2");
+		near.teki_HP = near.teki_maxHP / 2;
+		shiken.susumu("1");
+		Transform[] bars = UnityEngine.Object.FindObjectsOfType<Transform>().Where(b => b.gameObject.name == "HP_moto(Clone)" && b.parent != null && b.parent.gameObject.name == "teki_HP_folder").ToArray();
+		Assert.Contains(bars, b => b.position.x == -2000f);
+		Transform bar = bars.Single(b => b.position.x != -2000f);
+		Assert.InRange(bar.position.x, 500f, 524f);
+		Assert.Equal(0.5f, bar.FindChild("HP_midori").localScale.x, 2);
 	}
 }
