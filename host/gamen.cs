@@ -10,7 +10,7 @@ public static class gamen {
 	static Dictionary<Component, string> mae = new Dictionary<Component, string>();
 	static bool yomikomi;
 
-	/// <summary>A scene was loaded: the next look only takes in what the builder set, before Start runs.</summary>
+	/// <summary>A scene was loaded: the next look, before Start runs, prints nothing.</summary>
 	public static void wasureru() {
 		mae.Clear();
 		yomikomi = true;
@@ -30,7 +30,8 @@ public static class gamen {
 
 	static void kuraberu(Component c, string now, bool kaku) {
 		string old;
-		if (kaku && (mae.TryGetValue(c, out old) ? old != now : now != "")) {
+		if (!kaku) return;
+		if (mae.TryGetValue(c, out old) ? old != now : now != "") {
 			hajime.kaku(Runtime.frame + " " + c.gameObject.name + ": " + now.Replace("\n", "\\n"));
 		}
 		mae[c] = now;

@@ -376,4 +376,181 @@ public class dungeon_test {
 		Assert.InRange(bar.position.x, 500f, 524f);
 		Assert.Equal(0.5f, bar.FindChild("HP_midori").localScale.x, 2);
 	}
+
+	[Fact]
+	public void at_hp_0_the_player_goes_down_then_game_over_shows_the_deepest_floor_is_kept_and_a_click_goes_to_score() {
+		dungeon(() => static_number.tpup_boost = 2);
+		shiken.susumu("1 1");
+		Assert.Equal(0f, gc.mikata_HP);
+		Assert.Equal("down", anime.currentState);
+		Assert.False(rigid.GetComponent<CapsuleCollider>().enabled);
+		Assert.True(static_number.tuginokai);
+		shiken.susumu("1");
+		Assert.Equal("kaogura1_5", shiken.hakken<Image>("kaogura").sprite.name);
+		Assert.Equal("hukidasi4", shiken.hakken<Image>("hukidasi").sprite.name);
+		shiken.susumu("100", "1 mouse0", "77");
+		Assert.Equal("a", Runtime.loadedLevel);
+		Assert.Null(GameObject.Find("gameover_txt"));
+		Assert.Equal(0, static_number.toutatu_floor);
+		shiken.susumu("1");
+		Assert.Equal("GAME OVER", shiken.moji("gameover_txt"));
+		Assert.Equal(1, static_number.toutatu_floor);
+		Assert.Equal(0, static_number.tpup_boost);
+		AudioSource bgm = shiken.hakken<AudioSource>("camera");
+		Assert.Equal("Gameover", bgm.clip.name);
+		Assert.Equal(0.2f, bgm.volume);
+		shiken.susumu("1 mouse0");
+		Assert.Equal("score", Runtime.loadedLevel);
+	}
+
+	[Fact]
+	public void the_deepest_floor_is_kept_when_a_shallower_run_ends() {
+		dungeon(() => static_number.toutatu_floor = 5);
+		shiken.susumu("1 1", "180");
+		Assert.Equal(5, static_number.toutatu_floor);
+	}
+
+	[Fact]
+	public void hits_are_halved_under_damage_hangen_and_a_light_hit_at_low_hp_shows_its_own_face() {
+		dungeon();
+		gc.damage_hangen = true;
+		gc.damage_hangen_count = 600;
+		gc.mikata_HP = 300f;
+		GameObject hantei = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("hantei_moto"), rigid.position, Quaternion.identity);
+		hantei.GetComponent<teki_kougeki>().shurui = 1;
+		hantei.GetComponent<teki_kougeki>().atk = 80f;
+		shiken.susumu("2");
+		Assert.Equal(260f, gc.mikata_HP, 2);
+		Assert.Equal("kaogura2_2", shiken.hakken<Image>("kaogura").sprite.name);
+		Assert.Equal("hukidasi3", shiken.hakken<Image>("hukidasi").sprite.name);
+		Assert.Null(GameObject.Find("hantei_moto(Clone)"));
+		shiken.susumu("90");
+		Assert.Equal("kaogura1_3", shiken.hakken<Image>("kaogura").sprite.name);
+	}
+
+	[Fact]
+	public void touching_a_box_applies_its_kind_shows_its_message_and_removes_it() {
+		string[] messages = { "30秒間、攻撃力が2倍！", "30秒間、HPが回復！", "攻撃力が", "最大HPが", "攻撃ディレイが", "10秒間、攻撃ディレイが0！", "30秒間、ダメージが半減！", "G獲得！" };
+		int[] kinds = { 0, 1, 2, 3, 4, 5, 6, 99 };
+		for (int i = 0; i < kinds.Length; i++) {
+			dungeon();
+			GameObject box = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("hako"), rigid.position + new Vector3(3, -0.6f, 0), Quaternion.identity);
+			box.GetComponent<item>().shurui = kinds[i];
+			shiken.susumu("1");
+			Assert.Empty(gc.jouhou_siro_text.text);
+			box.transform.position = rigid.position + new Vector3(0, -0.6f, 0);
+			shiken.susumu("2");
+			Assert.Contains(messages[i], shiken.moji("jouhou_siro"));
+			Assert.Equal(180 - 2, gc.message_count);
+			Assert.True(box == null);
+			if (kinds[i] == 0) Assert.True(gc.atk_kyouka);
+			if (kinds[i] == 1) Assert.True(gc.HP_kaihuku);
+			if (kinds[i] == 2) Assert.InRange(gc.mikata_atk_moto, 112f, 274f);
+			if (kinds[i] == 3) Assert.InRange(gc.mikata_maxHP, 1075f, 2260f);
+			if (kinds[i] == 4) Assert.InRange(gc.kouchoku_jikan_moto, 18, 19);
+			if (kinds[i] == 5) Assert.True(gc.delay_zero);
+			if (kinds[i] == 6) Assert.True(gc.damage_hangen);
+			if (kinds[i] == 99) Assert.InRange(static_number.coin_got, 2, 410);
+		}
+	}
+
+	[Fact]
+	public void timed_buffs_show_on_the_status_texts_and_end_when_their_count_runs_out() {
+		dungeon();
+		gc.atk_kyouka = true; gc.atk_kyouka_count = 3;
+		gc.HP_kaihuku = true; gc.HP_kaihuku_count = 3;
+		gc.delay_zero = true; gc.delay_zero_count = 3;
+		gc.damage_hangen = true; gc.damage_hangen_count = 3;
+		gc.mikata_HP = 500f;
+		gc.jouhou_siro_text.text = "x";
+		gc.message_count = 3;
+		shiken.susumu("1");
+		Assert.Equal("atk:100 ×2", shiken.moji("status_atk"));
+		Assert.Equal(200f, gc.mikata_atk);
+		Assert.Equal("maxHP:1000 R", shiken.moji("status_maxhp"));
+		Assert.Equal("delay:zero!", shiken.moji("status_delay"));
+		Assert.Equal(0, gc.kouchoku_jikan);
+		Assert.Equal("ダメージ半減！", shiken.moji("status_hangen"));
+		Assert.True(gc.mikata_HP > 500f);
+		Assert.Equal("x", shiken.moji("jouhou_siro"));
+		shiken.susumu("2");
+		Assert.Equal("", shiken.moji("jouhou_siro"));
+		shiken.susumu("1");
+		Assert.Equal("atk:100", shiken.moji("status_atk"));
+		Assert.Equal(100f, gc.mikata_atk);
+		Assert.Equal("maxHP:1000", shiken.moji("status_maxhp"));
+		Assert.Equal("delay:20", shiken.moji("status_delay"));
+		Assert.Equal(20, gc.kouchoku_jikan);
+		Assert.Equal("", shiken.moji("status_hangen"));
+	}
+
+	[Fact]
+	public void stamina_drains_every_frame_and_once_empty_hp_drains_instead() {
+		dungeon();
+		float stamina = gc.mikata_stamina;
+		shiken.susumu("10");
+		Assert.Equal(stamina - 0.3f, gc.mikata_stamina, 2);
+		Assert.Equal(1000f, gc.mikata_HP);
+		gc.mikata_stamina = 0.01f;
+		shiken.susumu("10");
+		Assert.Equal(0f, gc.mikata_stamina);
+		Assert.Equal(1000f - 1f, gc.mikata_HP, 2);
+	}
+
+	[Fact]
+	public void the_goal_shows_the_next_floor_prompt_and_return_builds_the_next_floor() {
+		dungeon();
+		GameObject wall = GameObject.Find("kabe1(Clone)");
+		rigid.position = GameObject.Find("goal").transform.position + new Vector3(0, 0.75f, 0);
+		shiken.susumu("2");
+		Assert.True(static_number.tuginokai);
+		Assert.Equal(Vector3.zero, GameObject.Find("tuginokai").transform.localPosition);
+		Vector3 before = rigid.position;
+		shiken.susumu("10 w");
+		Assert.True((rigid.position - before).magnitude < 0.05f);
+
+		shiken.susumu("1 return");
+		Assert.True(shiken.hakken<BGMcontroler>("camera").fade_out);
+		Assert.True(wall == null);
+		shiken.susumu("1");
+		Assert.Equal("2F", shiken.moji("floor_hyouji_txt"));
+		Assert.Equal(2f, static_number.dangeon_floor);
+		Assert.Equal(Vector3.zero, GameObject.Find("floor_hyouji").transform.localPosition);
+		string[,] map = mc.w_map_data;
+		int walls = 0;
+		foreach (string cell in map) if (cell == null) walls++;
+		Assert.Equal(walls, kazu("kabe1(Clone)"));
+		shiken.susumu("57");
+		Assert.True(static_number.tuginokai);
+		shiken.susumu("1");
+		Assert.False(static_number.tuginokai);
+		AudioSource bgm = shiken.hakken<AudioSource>("camera");
+		Assert.Contains(bgm.clip.name, new[] { "BGM1", "BGM2", "BGM3", "BGM4", "BGM5", "BGM6", "BGM7" });
+		Assert.Equal(0.2f, bgm.volume);
+		Assert.Equal(-10000f, GameObject.Find("tuginokai").transform.localPosition.y);
+	}
+
+	[Fact]
+	public void shift_hides_the_prompt_and_return_then_does_nothing() {
+		dungeon();
+		rigid.position = GameObject.Find("goal").transform.position + new Vector3(0, 0.75f, 0);
+		shiken.susumu("2", "1 left_shift");
+		Assert.False(static_number.tuginokai);
+		Assert.Equal(-1000f, GameObject.Find("tuginokai").transform.localPosition.y);
+		shiken.susumu("1 return", "1");
+		Assert.Equal("1F", shiken.moji("floor_hyouji_txt"));
+	}
+
+	[Fact]
+	public void the_bgm_fades_out_one_step_a_frame() {
+		dungeon();
+		BGMcontroler bgm = shiken.hakken<BGMcontroler>("camera");
+		Assert.Equal(0.2f, bgm.this_audio.volume);
+		bgm.fade_out = true;
+		shiken.susumu("10");
+		Assert.Equal(0.15f, bgm.this_audio.volume, 3);
+		shiken.susumu("40");
+		Assert.Equal(0f, bgm.this_audio.volume);
+		Assert.False(bgm.fade_out);
+	}
 }
