@@ -8,6 +8,29 @@ using Xunit;
 /// <summary>Starts a scene through the host as a run would, with the game's statics reset.</summary>
 public static class shiken {
 	public static List<string> deta = new List<string>();
+	static string url;
+	static Microsoft.AspNetCore.Builder.WebApplication board;
+
+	/// <summary>The game's requests go through the standard http_proxy setting to the leaderboard stand-in on this machine.</summary>
+	static shiken() {
+		System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		l.Start();
+		url = "http://127.0.0.1:" + ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		System.Environment.SetEnvironmentVariable("http_proxy", url);
+	}
+
+	/// <summary>Starts the leaderboard stand-in with empty boards, stopping one that runs.</summary>
+	public static void leaderboard_kidou() {
+		leaderboard_teishi();
+		board = leaderboard.tsukuru(new[] { "--urls", url, "--Logging:LogLevel:Default=Warning" });
+		board.StartAsync().Wait();
+	}
+
+	public static void leaderboard_teishi() {
+		if (board != null) board.StopAsync().Wait();
+		board = null;
+	}
 
 	public static void hajimeru(string scene, System.Action mae = null, int seed = 0) {
 		foreach (FieldInfo f in typeof(static_number).GetFields(BindingFlags.Static | BindingFlags.Public)) {
