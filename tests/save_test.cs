@@ -41,4 +41,32 @@ public class save_test {
 		Assert.Equal(0f, static_number.timer);
 		Assert.False(static_number.endingmita);
 	}
+
+	[Fact]
+	public void loaddebug_logs_the_loaded_high_score_gold_name_and_id() {
+		System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+		Action<string> mae = Debug.log;
+		Debug.log = log.Add;
+		static_number.high_score = 5; static_number.gold = 6; static_number.name = "a"; static_number.id = "b";
+		save.savefile();
+		save.loaddebug();
+		Debug.log = mae;
+		Assert.Equal(new[] { "5", "6", "a", "b" }, log);
+	}
+
+	[Fact]
+	public void static_number_helpers() {
+		static_number.atk_boost = 2;
+		Assert.Equal(140, static_number.atkkyoukago());
+		static_number.atk_boost = 0;
+		Assert.True(static_number.kakuritu(1f));
+		Assert.False(static_number.kakuritu(-0.1f));
+		Assert.Equal(180f, static_number.raj_kak(Mathf.PI), 3);
+		Assert.Equal(1.5708f, static_number.kak_raji(90f), 3);
+		Screen.width = 800;
+		static_number.screen_size_write();
+		Screen.width = 1024;
+		Assert.Equal(800f, static_number.screen_size_width());
+		Assert.Equal(768f, static_number.screen_size_height());
+	}
 }
