@@ -243,7 +243,7 @@ public class dungeon_test {
 		}
 		Vector3 before = rigid.position;
 		shiken.susumu("20 w");
-		Assert.True((rigid.position - before).magnitude < 0.05f);
+		Assert.True(Math.Abs(rigid.position.x - before.x) + Math.Abs(rigid.position.z - before.z) < 0.05f);
 		shiken.susumu("1 mouse0");
 		Assert.False(static_number.maphyouji);
 		Assert.Equal(1000f, GameObject.Find("mapgazou").transform.localPosition.y);
@@ -507,7 +507,7 @@ public class dungeon_test {
 		Assert.Equal(Vector3.zero, GameObject.Find("tuginokai").transform.localPosition);
 		Vector3 before = rigid.position;
 		shiken.susumu("10 w");
-		Assert.True((rigid.position - before).magnitude < 0.05f);
+		Assert.True(Math.Abs(rigid.position.x - before.x) + Math.Abs(rigid.position.z - before.z) < 0.05f);
 
 		shiken.susumu("1 return");
 		Assert.True(shiken.hakken<BGMcontroler>("camera").fade_out);

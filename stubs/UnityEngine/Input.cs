@@ -39,7 +39,6 @@ namespace UnityEngine {
 
 	public static class Application {
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static string loadedLevelName { get { return Runtime.loadedLevel; } }
 		/// <summary>The level loads at the end of the current frame.</summary>
 		public static void LoadLevel(string name) { Runtime.level_machi = name; }
 	}

@@ -23,7 +23,6 @@ namespace UnityEngine {
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object ob ? this == ob : (o == null && destroyed); }
 		public override int GetHashCode() { return id; }
-		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original) {
 			return Runtime.Clone((GameObject)original, null);
@@ -64,7 +63,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return tr; } }
-		public GameObject gameObject { get { return this; } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public bool activeInHierarchy {
@@ -114,10 +112,7 @@ namespace UnityEngine {
 		public Transform transform { get { return go.transform; } }
 		public AudioSource audio { get { return go.audio; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-		public T[] GetComponents<T>() where T : class { return go.GetComponents<T>(); }
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 	}
 
 	public class Behaviour : Component {
