@@ -30,6 +30,17 @@ public static class bamen {
 		return o;
 	}
 
+	/// <summary>The player's body, mikata_rigid: tag Player, a Rigidbody whose drag settles a walk, a capsule.</summary>
+	public static GameObject mikata_rigid(float x, float y, float z, GameObject oya = null) {
+		GameObject rigid = ob("mikata_rigid", x, y, z, oya);
+		rigid.tag = "Player";
+		rigid.AddComponent<Rigidbody>().drag = 10f;
+		CapsuleCollider capsule = rigid.AddComponent<CapsuleCollider>();
+		capsule.radius = 0.3f;
+		capsule.height = 1.6f;
+		return rigid;
+	}
+
 	/// <summary>A UI object with a RectTransform, under oya when one is given.</summary>
 	public static GameObject ui(string name, GameObject oya = null) {
 		GameObject o = new GameObject(name, typeof(RectTransform));

@@ -35,12 +35,7 @@ public static class bamen_a {
 		GameObject mikata = bamen.ob("mikata", 0, 0, 0, folder);
 		mikata.AddComponent<Animator>().runtimeAnimatorController = RuntimeAnimatorController.Load(AppContext.BaseDirectory + "mikata.controller");
 		for (int i = 0; i < 3; i++) mikata.AddComponent<MMD4MecanimMorphHelper>();
-		GameObject rigid = bamen.ob("mikata_rigid", 0, 0.8f, 0, folder);
-		rigid.tag = "Player";
-		rigid.AddComponent<Rigidbody>().drag = 10f;
-		CapsuleCollider capsule = rigid.AddComponent<CapsuleCollider>();
-		capsule.radius = 0.3f;
-		capsule.height = 1.6f;
+		bamen.mikata_rigid(0, 0.8f, 0, folder);
 
 		bamen.ob("start", 0, 0.05f, 0);
 		GameObject goal = bamen.ob("goal", 0, 0.05f, 0);

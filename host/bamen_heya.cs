@@ -9,9 +9,8 @@ using UnityEngine.UI;
 /// </summary>
 public static class bamen_heya {
 	public static void tsukuru() {
-		GameObject camera = bamen.ob("Main_Camera", 1, 4, 3);
-		GameObject gc = camera;
-		bamen.sozai(camera.AddComponent<gamecontroler_heya>());
+		GameObject gc = bamen.ob("Main_Camera", 1, 4, 3);
+		bamen.sozai(gc.AddComponent<gamecontroler_heya>());
 
 		GameObject mikata = bamen.ob("mikata", 5, 0, 3);
 		bamen.ob("8", 5, 0, 3, mikata).AddComponent<Animator>();
@@ -21,12 +20,7 @@ public static class bamen_heya {
 		bamen.hako(mokuhyou, 0.5f, 0.5f, 0.5f, true);
 		mokuhyou.AddComponent<Rigidbody>().isKinematic = true;
 
-		GameObject rigid = bamen.ob("mikata_rigid", 5, 1, 3);
-		rigid.tag = "Player";
-		rigid.AddComponent<Rigidbody>().drag = 10f;
-		CapsuleCollider capsule = rigid.AddComponent<CapsuleCollider>();
-		capsule.radius = 0.3f;
-		capsule.height = 1.6f;
+		bamen.mikata_rigid(5, 1, 3);
 
 		bamen.hako(bamen.ob("Table_Big", 0.5f, 1, 3), 1, 2, 2, true);
 		bamen.hako(bamen.ob("door_hantei", 9.5f, 1, 3), 1, 2, 2, true);

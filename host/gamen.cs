@@ -17,20 +17,21 @@ public static class gamen {
 	}
 
 	public static void miru() {
-		bool kaku = !yomikomi;
-		yomikomi = false;
+		if (yomikomi) {
+			yomikomi = false;
+			return;
+		}
 		foreach (Text t in Object.FindObjectsOfType<Text>()) {
-			kuraberu(t, t.text ?? "", kaku);
+			kuraberu(t, t.text ?? "");
 		}
 		foreach (Image img in Object.FindObjectsOfType<Image>()) {
 			string name = img.sprite == null ? "" : (img.sprite.name != "" ? img.sprite.name : "sprite " + img.sprite.texture.width + "x" + img.sprite.texture.height);
-			kuraberu(img, name, kaku);
+			kuraberu(img, name);
 		}
 	}
 
-	static void kuraberu(Component c, string now, bool kaku) {
+	static void kuraberu(Component c, string now) {
 		string old;
-		if (!kaku) return;
 		if (mae.TryGetValue(c, out old) ? old != now : now != "") {
 			hajime.kaku(Runtime.frame + " " + c.gameObject.name + ": " + now.Replace("\n", "\\n"));
 		}

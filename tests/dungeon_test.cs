@@ -33,6 +33,13 @@ public class dungeon_test {
 		return tc;
 	}
 
+	/// <summary>An enemy strike (teki_kougeki, shurui 1) copied onto the player.</summary>
+	static void kougeki_wo_ukeru(float atk) {
+		GameObject hantei = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("hantei_moto"), rigid.position, Quaternion.identity);
+		hantei.GetComponent<teki_kougeki>().shurui = 1;
+		hantei.GetComponent<teki_kougeki>().atk = atk;
+	}
+
 	/// <summary>Runs frames until the condition holds, at most max of them.</summary>
 	static void matsu(Func<bool> joutai, int max) {
 		for (int i = 0; i < max && !joutai(); i++) shiken.susumu("1");
@@ -212,9 +219,7 @@ public class dungeon_test {
 		dungeon();
 		gc.mikata_tp = gc.mikata_maxtp;
 		shiken.susumu("1 hissatu");
-		GameObject hantei = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("hantei_moto"), rigid.position, Quaternion.identity);
-		hantei.GetComponent<teki_kougeki>().shurui = 1;
-		hantei.GetComponent<teki_kougeki>().atk = 300f;
+		kougeki_wo_ukeru(300f);
 		shiken.susumu("2");
 		Assert.Equal(1000f, gc.mikata_HP);
 		Assert.NotNull(GameObject.Find("hantei_moto(Clone)"));
@@ -416,9 +421,7 @@ public class dungeon_test {
 		gc.damage_hangen = true;
 		gc.damage_hangen_count = 600;
 		gc.mikata_HP = 300f;
-		GameObject hantei = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("hantei_moto"), rigid.position, Quaternion.identity);
-		hantei.GetComponent<teki_kougeki>().shurui = 1;
-		hantei.GetComponent<teki_kougeki>().atk = 80f;
+		kougeki_wo_ukeru(80f);
 		shiken.susumu("2");
 		Assert.Equal(260f, gc.mikata_HP, 2);
 		Assert.Equal("kaogura2_2", shiken.hakken<Image>("kaogura").sprite.name);
