@@ -1102,10 +1102,9 @@ public class gamecontroler : MonoBehaviour {
 		// Stamina drains 0.03 per frame, so a full 1000 lasts about 33,000 frames.
 		mikata_stamina-=0.03f;
 
-		// If stamina goes above its max, the max is raised to match, so the bar scale never
-		// exceeds 5.
+		// If stamina goes above its max, it is pulled back down to the max.
 		if(mikata_stamina>mikata_maxstamina){
-			mikata_maxstamina=mikata_stamina;
+			mikata_stamina=mikata_maxstamina;
 		}
 		if(mikata_stamina<=0.0f){
 			mikata_stamina=0.0f;
@@ -1655,7 +1654,7 @@ public class gamecontroler : MonoBehaviour {
 				// puts the camera back behind the player.
 				camera_muki+=5.25f;
 				camera_trans.position=new Vector3(mi_ri_tr.position.x-Mathf.Cos((camera_muki+90.0f)*Mathf.PI/180.0f)*(3.0f+1f*(hissatu_count-120)/20f),
-					2.6f+1.4f*(hissatu_count-120)/20f,
+					1.4f+2.6f*(hissatu_count-120)/20f,
 					mi_ri_tr.position.z-Mathf.Sin((camera_muki+90.0f)*Mathf.PI/180.0f)*(3.0f+1f*(hissatu_count-120)/20f));
 				camera_trans.eulerAngles=new Vector3(10f+(hissatu_count-120),-camera_muki,0);//カメラに向き代入
 				houi_retrans.eulerAngles=new Vector3(0f,0f,-camera_muki);//方位の向き計算

@@ -607,7 +607,7 @@ public class gamecontroler_heya : MonoBehaviour {
 		
 		yield return www;
 		
-		// On an error the panel stays up showing only "Ranking".
+		// On an error the panel shows the error on message_txt.
 		if(string.IsNullOrEmpty(www.error))
 		{
 			string loaddata = www.text;
@@ -736,6 +736,10 @@ public class gamecontroler_heya : MonoBehaviour {
 					}
 				}
 			}
+		}
+		else
+		{
+			message_txt.text = "情報取得できませんでした。\n" + www.error;
 		}
 	}
 	

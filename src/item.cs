@@ -60,8 +60,7 @@ public class item : MonoBehaviour {
 				}
 				gameobject_find.gamecontroler_sc.jouhou_siro_text.text = "攻撃ディレイが"+n.ToString()+"減少！";
 				gameobject_find.gamecontroler_sc.jouhou_kuro_text.text = "攻撃ディレイが"+n.ToString()+"減少！";
-				// This shows kouchoku_jikan, not the kouchoku_jikan_moto just lowered.
-				gameobject_find.gamecontroler_sc.status_delay_txt.text = "delay;" + gameobject_find.gamecontroler_sc.kouchoku_jikan.ToString();
+				gameobject_find.gamecontroler_sc.status_delay_txt.text = "delay:" + gameobject_find.gamecontroler_sc.kouchoku_jikan_moto.ToString();
 				gameobject_find.gamecontroler_sc.message_count=180;
 			}else if(shurui==5){
 				gameobject_find.gamecontroler_sc.hako_open=true;

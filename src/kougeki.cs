@@ -44,8 +44,9 @@ public class kougeki : MonoBehaviour {
 			tekicontroler aite_tekicontroler = aite_gameObject.GetComponent<tekicontroler>();
 			aite_tekicontroler.teki_HP-=damage;
 			aite_tekicontroler.isdameged=true;
-			// Every hit on an enemy adds 4 to 6 TP, even on one already dead.
-			gameobject_find.gamecontroler_sc.mikata_tp+=Random.Range(4.0f,6.0f);
+			// Every hit on an enemy adds 4 to 6 TP, scaled by the TP recovery boost, even on one
+			// already dead.
+			gameobject_find.gamecontroler_sc.mikata_tp+=Random.Range(4.0f,6.0f)*(100+static_number.tpup_boost*20)/100f;
 			if(aite_tekicontroler.teki_HP>0){
 				aite_gameObject.rigidbody.AddForce(
 					new Vector3(

@@ -66,7 +66,7 @@ public class story_controler : MonoBehaviour {
 			tugihe = false;
 		}if (step == 401) {
 			moji_txt.text = "このまま干からびて\n死んでしまうかと\n思ったのだけれど…。\n";
-			step = 400;
+			step = 500;
 		}if (step == 500 && tugihe) {
 			step ++;
 			tugihe = false;

@@ -981,11 +981,11 @@ public class tekicontroler : MonoBehaviour {
 
 										if(Mathf.Abs(teki_mikata_kakudo - teki_muki)%360f < 1f || 359f < Mathf.Abs(teki_mikata_kakudo - teki_muki)%360f){
 
-											// Range 15. For any non-negative floor this threshold
-											// is 30 frames.
+											// Range 15. Wind-up is max(30, 60 - 6 * floor), half
+											// of type 4's.
 											if(mikata_tono_kyori < 15f){
 												tama_hassha_count ++;
-												if(tama_hassha_count > Mathf.Max(30f,30f - static_number.dangeon_floor * 6f)){
+												if(tama_hassha_count > Mathf.Max(30f,60f - static_number.dangeon_floor * 6f)){
 													tama_hassha_count = 0;
 													teki_mikata_kyori_kari = mikata_tono_kyori;
 

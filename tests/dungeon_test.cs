@@ -145,6 +145,19 @@ public class dungeon_test {
 	}
 
 	[Fact]
+	public void the_tp_recovery_boost_adds_20_percent_a_level_to_the_tp_of_a_hit() {
+		float[] tp = new float[2];
+		for (int i = 0; i < 2; i++) {
+			dungeon(() => static_number.tpup_boost = i);
+			teki(8, 0, 1.5f);
+			shiken.susumu("1", "1 mouse0", "15");
+			tp[i] = gc.mikata_tp;
+		}
+		Assert.InRange(tp[0], 4f, 6f);
+		Assert.Equal(tp[0] * 1.2f, tp[1], 3);
+	}
+
+	[Fact]
 	public void a_combo_ends_without_a_further_click() {
 		dungeon();
 		shiken.susumu("1 mouse0", "33");
@@ -299,6 +312,17 @@ public class dungeon_test {
 		Assert.Equal("kaogura2_3", shiken.hakken<Image>("kaogura").sprite.name);
 		Assert.Equal("hukidasi2", shiken.hakken<Image>("hukidasi").sprite.name);
 		Assert.NotNull(GameObject.Find("Lightning Spark_moto(Clone)"));
+	}
+
+	[Fact]
+	public void type_104_winds_up_shorter_on_deeper_floors() {
+		int[] frames = new int[2];
+		for (int i = 0; i < 2; i++) {
+			dungeon(() => static_number.dangeon_floor = i * 4);
+			tekicontroler t = teki(104, 0, 8f);
+			for (; t.step == 0 && frames[i] < 200; frames[i]++) shiken.susumu("1");
+		}
+		Assert.Equal(54 - 30, frames[0] - frames[1]);
 	}
 
 	[Fact]

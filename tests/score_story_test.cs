@@ -135,6 +135,15 @@ public class score_story_test {
 	}
 
 	[Fact]
+	public void the_home_room_pc_shows_the_error_when_the_leaderboard_is_unreachable() {
+		shiken.leaderboard_teishi();
+		shiken.hajimeru("heya", () => static_number.tut1 = true);
+		shiken.susumu("45 s", "1 mouse0", "1");
+		Assert.Equal("Ranking", shiken.moji("Ranking"));
+		Assert.StartsWith("情報取得できませんでした。\n", shiken.moji("message"));
+	}
+
+	[Fact]
 	public void the_intro_flies_the_camera_in_then_turns_it_and_each_click_shows_the_next_line() {
 		shiken.hajimeru("story");
 		Transform camera = GameObject.Find("camera").transform;
@@ -147,6 +156,7 @@ public class score_story_test {
 		Assert.Equal("何もなかった。", shiken.moji("moji"));
 		shiken.susumu("1", "1 mouse0", "1", "1 mouse0");
 		Assert.StartsWith("このまま干からびて", shiken.moji("moji"));
+		Assert.Equal(500, shiken.hakken<story_controler>("story").step);
 		shiken.susumu("100");
 		Assert.Equal(0f, camera.position.z, 1);
 		float y = camera.eulerAngles.y;
