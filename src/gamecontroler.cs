@@ -1067,9 +1067,12 @@ public class gamecontroler : MonoBehaviour {
 			}
 		}
 
+#if UNITY_EDITOR
+		// A debug key for the editor only: 1 sets HP to 0.
 		if(Input.GetKeyDown("1")){
 			mikata_HP=0;
 		}
+#endif
 
 		if(mikata_HP>mikata_maxHP){
 			mikata_HP=mikata_maxHP;
@@ -1556,7 +1559,7 @@ public class gamecontroler : MonoBehaviour {
 			this_audio.PlayOneShot(hissatu_1);
 			mikata_anime.SetBool("hissatu",true);
 			// maphyouji=true stops the movement and attack block in Update and keeps the map from
-			// opening during the cutscene. Line 1536 clears it at count 140.
+			// opening during the cutscene. Count 140 clears it and hides the map image.
 			static_number.maphyouji=true;
 			hissatu_flag=true;
 			hissatu_count=0;
@@ -1671,6 +1674,7 @@ public class gamecontroler : MonoBehaviour {
 				hissatu_flag=false;
 				hissatu_flag2=true;
 				static_number.maphyouji=false;
+				mapgazou_retr.anchoredPosition=new Vector2(0,1000);
 				hissatu_count=0;
 				mikata_anime.SetBool("hissatu",false);
 			}

@@ -404,11 +404,12 @@ public class gamecontroler_heya : MonoBehaviour {
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
-				// Closing the ranking hides the panel and replaces the whole row folder with a
-				// fresh copy of Text_folder_moto. This removes every row the download created, so
-				// the next download starts from an empty list.
+				// Closing the ranking hides the panel, stops a download still pending and replaces
+				// the whole row folder with a fresh copy of Text_folder_moto. This removes every row
+				// the download created, so the next download starts from an empty list.
 				Image_retr.anchoredPosition = new Vector2(0f,-10000f);
 				ranking_txt.text = "";
+				StopAllCoroutines();
 				Destroy(Text_folder_ob);
 				
 				Text_folder_ob = Instantiate(Text_folder_moto) as GameObject;

@@ -50,27 +50,34 @@ public class save : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Throws if the file is missing or shorter than the fields read here.
+	/// Throws if the file is missing or shorter than the fields read here; the file is closed
+	/// either way.
 	/// </summary>
 	public static void loadfile(){
 		save_br = new BinaryReader (File.OpenRead (Application.dataPath + "/double"));
-		static_number.high_score = save_br.ReadInt32 ();
-		static_number.gold = save_br.ReadInt32 ();
-		static_number.name = save_br.ReadString ();
-		static_number.id = save_br.ReadString ();
-		static_number.tut1 = save_br.ReadBoolean ();
-		static_number.toutatu_floor = save_br.ReadInt32 ();
-		static_number.timer = (float)save_br.ReadDouble ();
-		static_number.endingmita = save_br.ReadBoolean ();
-		save_br.Close ();
+		try {
+			static_number.high_score = save_br.ReadInt32 ();
+			static_number.gold = save_br.ReadInt32 ();
+			static_number.name = save_br.ReadString ();
+			static_number.id = save_br.ReadString ();
+			static_number.tut1 = save_br.ReadBoolean ();
+			static_number.toutatu_floor = save_br.ReadInt32 ();
+			static_number.timer = (float)save_br.ReadDouble ();
+			static_number.endingmita = save_br.ReadBoolean ();
+		} finally {
+			save_br.Close ();
+		}
 	}
 
 	public static void loaddebug(){
 		save_br = new BinaryReader (File.OpenRead (Application.dataPath + "/double"));
-		Debug.Log (static_number.high_score);
-		Debug.Log (static_number.gold);
-		Debug.Log (static_number.name);
-		Debug.Log (static_number.id);
-		save_br.Close ();
+		try {
+			Debug.Log (save_br.ReadInt32 ());
+			Debug.Log (save_br.ReadInt32 ());
+			Debug.Log (save_br.ReadString ());
+			Debug.Log (save_br.ReadString ());
+		} finally {
+			save_br.Close ();
+		}
 	}
 }

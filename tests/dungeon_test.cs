@@ -410,6 +410,9 @@ public class dungeon_test {
 	public void at_hp_0_the_player_goes_down_then_game_over_shows_the_deepest_floor_is_kept_and_a_click_goes_to_score() {
 		dungeon(() => static_number.tpup_boost = 2);
 		shiken.susumu("1 1");
+		Assert.Equal(1000f, gc.mikata_HP);
+		gc.mikata_HP = 0f;
+		shiken.susumu("1");
 		Assert.Equal(0f, gc.mikata_HP);
 		Assert.Equal("down", anime.currentState);
 		Assert.False(rigid.GetComponent<CapsuleCollider>().enabled);

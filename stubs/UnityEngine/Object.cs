@@ -131,5 +131,9 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			return Runtime.StartCoroutine(this, routine);
 		}
+
+		public void StopAllCoroutines() {
+			Runtime.StopAllCoroutines(this);
+		}
 	}
 }
