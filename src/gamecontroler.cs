@@ -220,14 +220,14 @@ public class gamecontroler : MonoBehaviour {
 					static_number.maphyouji=true;
 					mikata_anime.SetInteger("run",0);
 					mapgazou_retr.anchoredPosition=new Vector2(0,0);
-					Texture2D mozi=new Texture2D(500,500);
+					Texture2D mapgazou_tex=new Texture2D(500,500);
 					Color map_koushin=Color.blue;
 					Color map_koushin2=Color.black;
 					// The whole 500x500 texture is filled black first, so any pixel that is not a
 					// floor tile or a marker shows black.
 					for(int x1=0;x1<500;x1++){
 						for(int z1=0;z1<500;z1++){
-							mozi.SetPixel(x1,z1,map_koushin2);
+							mapgazou_tex.SetPixel(x1,z1,map_koushin2);
 						}
 					}
 					for(int w=0;w<mapcreator_sc.w_map_data.GetLength(1);w++){
@@ -236,7 +236,7 @@ public class gamecontroler : MonoBehaviour {
 								case "heya":case "taimatu":case "start":case "goal":case "tuuro":
 									for(int i=0;i<5;i++){
 										for(int p=0;p<5;p++){
-											mozi.SetPixel(5*kr+i,5*w+p,map_koushin);
+											mapgazou_tex.SetPixel(5*kr+i,5*w+p,map_koushin);
 										}
 									}
 								break;
@@ -253,7 +253,7 @@ public class gamecontroler : MonoBehaviour {
 								case "goal":
 									for(int i=0;i<5;i++){
 										for(int p=0;p<5;p++){
-											mozi.SetPixel(5*kr+i,5*w+p,Color.red);
+											mapgazou_tex.SetPixel(5*kr+i,5*w+p,Color.red);
 										}
 									}
 								break;
@@ -269,7 +269,7 @@ public class gamecontroler : MonoBehaviour {
 							// so one tile spans 2 world units. The multiply comes before the
 							// integer division: x=10 gives 50/2-1 = 24, and the marker fills
 							// pixels 24 to 28.
-							mozi.SetPixel(5*(int)(start_tr.position.x)/2-1+kr,5*(int)(start_tr.position.z)/2-1+w,Color.cyan);
+							mapgazou_tex.SetPixel(5*(int)(start_tr.position.x)/2-1+kr,5*(int)(start_tr.position.z)/2-1+w,Color.cyan);
 						}
 					}
 
@@ -277,13 +277,13 @@ public class gamecontroler : MonoBehaviour {
 					// colours when they overlap.
 					for(int kr=0;kr<5;kr++){
 						for(int w=0;w<5;w++){
-							mozi.SetPixel(5*(int)(mi_tr.position.x)/2-1+kr,5*(int)(mi_tr.position.z)/2-1+w,Color.yellow);
+							mapgazou_tex.SetPixel(5*(int)(mi_tr.position.x)/2-1+kr,5*(int)(mi_tr.position.z)/2-1+w,Color.yellow);
 						}
 					}
 
-					mozi.Apply();
-					Sprite kaoguratmp=Sprite.Create(mozi,new Rect(0,0,mozi.width,mozi.height),Vector2.zero);
-					mapgazou_img.sprite=kaoguratmp;
+					mapgazou_tex.Apply();
+					Sprite mapgazou_sprite=Sprite.Create(mapgazou_tex,new Rect(0,0,mapgazou_tex.width,mapgazou_tex.height),Vector2.zero);
+					mapgazou_img.sprite=mapgazou_sprite;
 
 				}
 		}else{
@@ -624,9 +624,9 @@ public class gamecontroler : MonoBehaviour {
 					ken_sc.kakudo2=0f;
 					ken_sc.shurui=2;
 
-					TrailRenderer merikken=ken2_ob_tmp.GetComponent<TrailRenderer>();
-					merikken.startWidth=0.5f;
-					merikken.endWidth=0.2f;
+					TrailRenderer ken_trail=ken2_ob_tmp.GetComponent<TrailRenderer>();
+					ken_trail.startWidth=0.5f;
+					ken_trail.endWidth=0.2f;
 				}
 
 				if(kougeki_count==26){
@@ -1476,9 +1476,9 @@ public class gamecontroler : MonoBehaviour {
 		ken_sc.hankei_yoko=hankei_yoko;
 		ken_sc.shurui=shurui;
 
-		TrailRenderer merikken=ken2_ob_tmp.GetComponent<TrailRenderer>();
-		merikken.startWidth=startwidth;
-		merikken.endWidth=endwidth;
+		TrailRenderer ken_trail=ken2_ob_tmp.GetComponent<TrailRenderer>();
+		ken_trail.startWidth=startwidth;
+		ken_trail.endWidth=endwidth;
 	}
 
 	/// <summary>
@@ -1503,9 +1503,9 @@ public class gamecontroler : MonoBehaviour {
 		ken_sc.hankei_yoko=hankei_yoko;
 		ken_sc.shurui=shurui;
 
-		TrailRenderer merikken=ken_ob_tmp.GetComponent<TrailRenderer>();
-		merikken.startWidth=startwidth;
-		merikken.endWidth=endwidth;
+		TrailRenderer ken_trail=ken_ob_tmp.GetComponent<TrailRenderer>();
+		ken_trail.startWidth=startwidth;
+		ken_trail.endWidth=endwidth;
 	}
 
 	/// <summary>
@@ -1522,9 +1522,9 @@ public class gamecontroler : MonoBehaviour {
 		ken_sc.kakudo=mikata_muki+90.0f;
 		ken_sc.id=id;
 
-		TrailRenderer merikken=ken2_ob_tmp.GetComponent<TrailRenderer>();
-		merikken.startWidth=1f;
-		merikken.endWidth=0.3f;
+		TrailRenderer ken_trail=ken2_ob_tmp.GetComponent<TrailRenderer>();
+		ken_trail.startWidth=1f;
+		ken_trail.endWidth=0.3f;
 	}
 
 	private void ken_effect_c5(int id){
@@ -1543,9 +1543,9 @@ public class gamecontroler : MonoBehaviour {
 		ken_sc.shurui=3;
 		ken_sc.id=id;
 
-		TrailRenderer merikken=ken2_ob_tmp.GetComponent<TrailRenderer>();
-		merikken.startWidth=0.6f;
-		merikken.endWidth=0.2f;
+		TrailRenderer ken_trail=ken2_ob_tmp.GetComponent<TrailRenderer>();
+		ken_trail.startWidth=0.6f;
+		ken_trail.endWidth=0.2f;
 	}
 
 

@@ -79,12 +79,7 @@ public class kougeki : MonoBehaviour {
 			}
 		}
 	}
-	/// <summary>
-	/// Despite the names, this converts degrees to radians.
-	/// </summary>
-	float raj_kak(float rajiannn){
-		float kakudo;
-		kakudo = rajiannn * Mathf.PI / 180;
-		return kakudo;
+	float kak_raji(float kakudo){
+		return kakudo * Mathf.PI / 180;
 	}
 }
