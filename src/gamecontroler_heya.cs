@@ -617,22 +617,22 @@ public class gamecontroler_heya : MonoBehaviour {
 			// them.
 			string[] gyou = loaddata.Split(new char[] {'\n'},System.StringSplitOptions.RemoveEmptyEntries);
 			
-			for(int aaa = 0;aaa<gyou.Length;aaa++)
+			for(int i = 0;i<gyou.Length;i++)
 			{
-				string[] retu = gyou[aaa].Split(new char[] {'|'},System.StringSplitOptions.RemoveEmptyEntries);	
+				string[] retu = gyou[i].Split(new char[] {'|'},System.StringSplitOptions.RemoveEmptyEntries);	
 				
 				// The first ten lines get rows 40 units apart. Line 11 onward, except the last, is
 				// shown only if it is the player, at y -440. The last line always goes at -500.
 				// When there are ten lines or fewer, the last one falls in the first branch.
-				if(aaa < 10)
+				if(i < 10)
 				{
 					//順位textの作成
 					GameObject text_number = Instantiate(text_ob) as GameObject;
 					text_number.transform.SetParent(Text_folder_tr);
 					RectTransform text_number_retr = text_number.GetComponent<RectTransform>();
-					text_number_retr.anchoredPosition = new Vector3(0,0-(aaa*40),0);	
+					text_number_retr.anchoredPosition = new Vector3(0,0-(i*40),0);	
 					Text text_number_txt = text_number.GetComponent<Text>();
-					text_number_txt.text = (aaa+1).ToString();
+					text_number_txt.text = (i+1).ToString();
 					
 					if(retu[0] == static_number.name+"@"+static_number.id)
 					{
@@ -643,7 +643,7 @@ public class gamecontroler_heya : MonoBehaviour {
 					GameObject text_kari = Instantiate(text_ob) as GameObject;
 					text_kari.transform.SetParent(Text_folder_tr);
 					RectTransform text_kari_retr = text_kari.GetComponent<RectTransform>();
-					text_kari_retr.anchoredPosition = new Vector3(100,0-(aaa*40),0);	
+					text_kari_retr.anchoredPosition = new Vector3(100,0-(i*40),0);	
 					Text text_kari_txt = text_kari.GetComponent<Text>();
 					text_kari_txt.text = retu[0];
 					
@@ -656,7 +656,7 @@ public class gamecontroler_heya : MonoBehaviour {
 					GameObject text_score = Instantiate(text_ob) as GameObject;
 					text_score.transform.SetParent(Text_folder_tr);
 					RectTransform text_score_retr = text_score.GetComponent<RectTransform>();
-					text_score_retr.anchoredPosition = new Vector3(500,0-(aaa*40),0);	
+					text_score_retr.anchoredPosition = new Vector3(500,0-(i*40),0);	
 					Text text_score_txt = text_score.GetComponent<Text>();
 					text_score_txt.text = retu[1];	
 					
@@ -665,7 +665,7 @@ public class gamecontroler_heya : MonoBehaviour {
 						text_score_txt.color = Color.red;
 					}
 				}
-				else if(10 <= aaa && aaa < gyou.Length-1)
+				else if(10 <= i && i < gyou.Length-1)
 				{
 					if(retu[0] == static_number.name+"@"+static_number.id)
 					{
@@ -674,7 +674,7 @@ public class gamecontroler_heya : MonoBehaviour {
 						RectTransform text_number_retr = text_number.GetComponent<RectTransform>();
 						text_number_retr.anchoredPosition = new Vector3(0,-440,0);	
 						Text text_number_txt = text_number.GetComponent<Text>();
-						text_number_txt.text = (aaa+1).ToString();
+						text_number_txt.text = (i+1).ToString();
 						text_number_txt.color = Color.red;	
 						
 						GameObject text_kari = Instantiate(text_ob) as GameObject;
@@ -694,7 +694,7 @@ public class gamecontroler_heya : MonoBehaviour {
 						text_score_txt.color = Color.red;	
 					}
 				}
-				else if(aaa == gyou.Length-1)
+				else if(i == gyou.Length-1)
 				{
 					//順位textの作成
 					GameObject text_number = Instantiate(text_ob) as GameObject;
@@ -702,7 +702,7 @@ public class gamecontroler_heya : MonoBehaviour {
 					RectTransform text_number_retr = text_number.GetComponent<RectTransform>();
 					text_number_retr.anchoredPosition = new Vector3(0,-500,0);	
 					Text text_number_txt = text_number.GetComponent<Text>();
-					text_number_txt.text = (aaa+1).ToString();
+					text_number_txt.text = (i+1).ToString();
 					
 					if(retu[0] == static_number.name+"@"+static_number.id)
 					{

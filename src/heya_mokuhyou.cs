@@ -115,18 +115,18 @@ public class heya_mokuhyou : MonoBehaviour {
 			// entries.
 			string[] gyou = loaddata.Split (new char[]{'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
 			
-			for(int b=0; b<gyou.Length; b++){
-				string[] retu = gyou[b].Split (new char[]{'|'}, System.StringSplitOptions.RemoveEmptyEntries);
+			for(int i=0; i<gyou.Length; i++){
+				string[] retu = gyou[i].Split (new char[]{'|'}, System.StringSplitOptions.RemoveEmptyEntries);
 				
-				// The top ten rows are stacked 40 units apart, row b at y -40*b, so row 9 sits at
+				// The top ten rows are stacked 40 units apart, row i at y -40*i, so row 9 sits at
 				// -360.
-				if(b<10){ //0~9まで
+				if(i<10){ //0~9まで
 					GameObject text_number = Instantiate(text_ob) as GameObject;
 					text_number.transform.SetParent(Text_folder_tr);
 					RectTransform text_number_retr = text_number.GetComponent<RectTransform>();
-					text_number_retr.anchoredPosition = new Vector3(0, -40*b);
+					text_number_retr.anchoredPosition = new Vector3(0, -40*i);
 					Text text_number_txt = text_number.GetComponent<Text>();
-					text_number_txt.text = (b+1).ToString();
+					text_number_txt.text = (i+1).ToString();
 					// The player's own entry is matched as name@id and drawn in red.
 					if(retu[0] == static_number.name+"@"+static_number.id){
 						text_number_txt.color = Color.red;
@@ -135,7 +135,7 @@ public class heya_mokuhyou : MonoBehaviour {
 					GameObject text_kari = Instantiate(text_ob) as GameObject;
 					text_kari.transform.SetParent(Text_folder_tr);
 					RectTransform text_kari_retr = text_kari.GetComponent<RectTransform>();
-					text_kari_retr.anchoredPosition = new Vector3(100, -40*b);
+					text_kari_retr.anchoredPosition = new Vector3(100, -40*i);
 					Text text_kari_txt = text_kari.GetComponent<Text>();
 					text_kari_txt.text = retu[0];
 					if(retu[0] == static_number.name+"@"+static_number.id){
@@ -145,21 +145,21 @@ public class heya_mokuhyou : MonoBehaviour {
 					GameObject text_score = Instantiate(text_ob) as GameObject;
 					text_score.transform.SetParent(Text_folder_tr);
 					RectTransform text_score_retr = text_score.GetComponent<RectTransform>();
-					text_score_retr.anchoredPosition = new Vector3(350, -40*b);
+					text_score_retr.anchoredPosition = new Vector3(350, -40*i);
 					Text text_score_txt = text_score.GetComponent<Text>();
 					text_score_txt.text = retu[1];
 					if(retu[0] == static_number.name+"@"+static_number.id){
 						text_score_txt.color = Color.red;
 					}
 					
-				}else if(10<=b && b<gyou.Length-1){
+				}else if(10<=i && i<gyou.Length-1){
 					if(retu[0] == static_number.name+"@"+static_number.id){
 						GameObject text_number = Instantiate(text_ob) as GameObject;
 						text_number.transform.SetParent(Text_folder_tr);
 						RectTransform text_number_retr = text_number.GetComponent<RectTransform>();
 						text_number_retr.anchoredPosition = new Vector3(0, -440);
 						Text text_number_txt = text_number.GetComponent<Text>();
-						text_number_txt.text = (b+1).ToString();
+						text_number_txt.text = (i+1).ToString();
 						text_number_txt.color = Color.red;
 						
 						GameObject text_kari = Instantiate(text_ob) as GameObject;
@@ -178,13 +178,13 @@ public class heya_mokuhyou : MonoBehaviour {
 						text_score_txt.text = retu[1];
 						text_score_txt.color = Color.red;
 					}
-				}else if(b == gyou.Length-1){
+				}else if(i == gyou.Length-1){
 					GameObject text_number = Instantiate(text_ob) as GameObject;
 					text_number.transform.SetParent(Text_folder_tr);
 					RectTransform text_number_retr = text_number.GetComponent<RectTransform>();
 					text_number_retr.anchoredPosition = new Vector3(0, -500);
 					Text text_number_txt = text_number.GetComponent<Text>();
-					text_number_txt.text = (b+1).ToString();
+					text_number_txt.text = (i+1).ToString();
 					if(retu[0] == static_number.name+"@"+static_number.id){
 						text_number_txt.color = Color.red;
 					}

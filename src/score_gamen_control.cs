@@ -153,17 +153,17 @@ public class score_gamen_control : MonoBehaviour {
 		if (string.IsNullOrEmpty (www.error)) {
 			string loaddata = www.text;
 			string[] gyou = loaddata.Split (new char[] {'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
-			for (int aaa = 0; aaa < gyou.Length; aaa++) {
-				string[] retu = gyou [aaa].Split (new char[]{ '|' }, System.StringSplitOptions.RemoveEmptyEntries);
+			for (int i = 0; i < gyou.Length; i++) {
+				string[] retu = gyou [i].Split (new char[]{ '|' }, System.StringSplitOptions.RemoveEmptyEntries);
 				// The top ten rows are stacked 40 units apart, starting at y 0, with the number,
 				// name and score at x 0, 100 and 500.
-				if (aaa < 10) {
+				if (i < 10) {
 					GameObject text_number = Instantiate (text_ob) as GameObject;
 					text_number.transform.SetParent (Text_folder_tr);
 					RectTransform text_number_retr = text_number.GetComponent<RectTransform> ();
-					text_number_retr.anchoredPosition = new Vector3 (0, 0 - aaa * 40);
+					text_number_retr.anchoredPosition = new Vector3 (0, 0 - i * 40);
 					Text text_number_txt = text_number.GetComponent<Text> ();
-					text_number_txt.text = (aaa + 1).ToString ();
+					text_number_txt.text = (i + 1).ToString ();
 					if (retu [0] == static_number.name + "@" + static_number.id) {
 						text_number_txt.color = Color.red;
 					}
@@ -171,7 +171,7 @@ public class score_gamen_control : MonoBehaviour {
 					GameObject text_kari = Instantiate (text_ob) as GameObject;
 					text_kari.transform.SetParent (Text_folder_tr);
 					RectTransform text_kari_retr = text_kari.GetComponent<RectTransform> ();
-					text_kari_retr.anchoredPosition = new Vector3 (100, 0 - aaa * 40);
+					text_kari_retr.anchoredPosition = new Vector3 (100, 0 - i * 40);
 					Text text_kari_txt = text_kari.GetComponent<Text> ();
 					text_kari_txt.text = retu [0];
 					if (retu [0] == static_number.name+"@"+static_number.id) {
@@ -181,21 +181,21 @@ public class score_gamen_control : MonoBehaviour {
 					GameObject text_score = Instantiate (text_ob) as GameObject;
 					text_score.transform.SetParent (Text_folder_tr);
 					RectTransform text_score_retr = text_score.GetComponent<RectTransform> ();
-					text_score_retr.anchoredPosition = new Vector3 (500, 0 - aaa * 40);
+					text_score_retr.anchoredPosition = new Vector3 (500, 0 - i * 40);
 					Text text_score_txt = text_score.GetComponent<Text> ();
 					text_score_txt.text = retu [1];
 					if (retu [0] == static_number.name+"@"+static_number.id) {
 						text_score_txt.color = Color.red;
 					}
 			
-				} else if (10 <= aaa && aaa < gyou.Length - 1) {
+				} else if (10 <= i && i < gyou.Length - 1) {
 					if (retu [0] == static_number.name+"@"+static_number.id) {
 						GameObject text_number = Instantiate (text_ob) as GameObject;
 						text_number.transform.SetParent (Text_folder_tr);
 						RectTransform text_number_retr = text_number.GetComponent<RectTransform> ();
 						text_number_retr.anchoredPosition = new Vector3 (0, -440);
 						Text text_number_txt = text_number.GetComponent<Text> ();
-						text_number_txt.text = (aaa + 1).ToString ();
+						text_number_txt.text = (i + 1).ToString ();
 						text_number_txt.color = Color.red;
 
 						GameObject text_kari = Instantiate (text_ob) as GameObject;
@@ -214,13 +214,13 @@ public class score_gamen_control : MonoBehaviour {
 						text_score_txt.text = retu [1];
 						text_score_txt.color = Color.red;
 					}
-				}else if (aaa == gyou.Length - 1) {
+				}else if (i == gyou.Length - 1) {
 					GameObject text_number = Instantiate (text_ob) as GameObject;
 					text_number.transform.SetParent (Text_folder_tr);
 					RectTransform text_number_retr = text_number.GetComponent<RectTransform> ();
 					text_number_retr.anchoredPosition = new Vector3 (0, -500);
 					Text text_number_txt = text_number.GetComponent<Text> ();
-					text_number_txt.text = (aaa + 1).ToString ();
+					text_number_txt.text = (i + 1).ToString ();
 					if (retu [0] == static_number.name+"@"+static_number.id) {
 						text_number_txt.color = Color.red;
 					}

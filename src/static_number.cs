@@ -58,8 +58,7 @@ public class static_number : MonoBehaviour {
 	/// Attack multiplier in percent, rising by 20 per boost; 2 boosts give 140.
 	/// </summary>
 	public static int atkkyoukago(){
-		int neko = 100 + 20 * atk_boost;
-		return neko;
+		return 100 + 20 * atk_boost;
 	}
 
 	/// <summary>
@@ -79,16 +78,14 @@ public class static_number : MonoBehaviour {
 	/// <summary>
 	/// Radians to degrees; PI gives 180.
 	/// </summary>
-	public static float raj_kak(float rajiannn){
-		float kakudo = rajiannn * 180 / Mathf.PI;
-		return kakudo;
+	public static float raj_kak(float rajian){
+		return rajian * 180 / Mathf.PI;
 	}
 
 	/// <summary>
 	/// Degrees to radians; 90 gives about 1.5708.
 	/// </summary>
-	public static float kak_raji(float kakudooo){
-		float rajian = kakudooo * Mathf.PI / 180;
-		return rajian;
+	public static float kak_raji(float kakudo){
+		return kakudo * Mathf.PI / 180;
 	}
 }

@@ -1357,8 +1357,7 @@ public class tekicontroler : MonoBehaviour {
 	/// <summary>
 	/// Straight-line distance in three dimensions.
 	/// </summary>
-	float o_distance(float xxx,float yyy,float zzz){
-		float kkk = Mathf.Sqrt(Mathf.Pow(xxx,2f) + Mathf.Pow(yyy,2f) + Mathf.Pow(zzz,2f));
-		return kkk;
+	float o_distance(float x,float y,float z){
+		return Mathf.Sqrt(Mathf.Pow(x,2f) + Mathf.Pow(y,2f) + Mathf.Pow(z,2f));
 	}
 }
