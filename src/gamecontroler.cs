@@ -1277,9 +1277,9 @@ public class gamecontroler : MonoBehaviour {
 		//マウス操作で回転
 
 
-		delta_mouseidou_x=10000f*Input.mousePosition.x/(float)Screen.width-mouseidou_x;
+		delta_mouseidou_x=10000f*Input.mousePosition.x/Screen.width-mouseidou_x;
 
-		mouseidou_x=10000f*Input.mousePosition.x/(float)Screen.width;
+		mouseidou_x=10000f*Input.mousePosition.x/Screen.width;
 
 
 		delta_mouseidou_x=(int)delta_mouseidou_x/100;

@@ -66,7 +66,7 @@ public class kougeki : MonoBehaviour {
 					aite_gameObject.rigidbody.AddRelativeTorque(new Vector3(0,Random.Range(-100.0f,100.0f),-500),ForceMode.VelocityChange);
 					aite_gameObject.audio.PlayOneShot(AC_hit_s01_b);
 				}
-			};
+			}
 			if(!aite_tekicontroler.death_flag){ //ダメージエフェクトだす
 				// The hit effect spawns halfway between the enemy and this hitbox.
 				GameObject k_hit = Instantiate(k_hit_moto_ob,new Vector3(

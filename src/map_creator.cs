@@ -456,42 +456,39 @@ public class map_creator : MonoBehaviour
 	/// </summary>
 	void creat_map2 ()
 	{
-		int dx, dz;
 		for (int z = 0; z < w_map_data.GetLength(1); z++) {
-			dz = z;
 			for (int x = 0; x < w_map_data.GetLength (0); x++) {
-				dx = x;
 				if (w_map_data [x, z] == "tuuro") {
 
 				} else if (w_map_data [x, z] == "heya") {
 
-					creat_teki_heya (dx, dz);
+					creat_teki_heya (x, z);
 
-					creat_item_heya (dx, dz);
+					creat_item_heya (x, z);
 
 				} else if (w_map_data [x, z] == "taimatu") {
 					GameObject copy_ob;
-					copy_ob = Instantiate (taimatu_ob, new Vector3 (1+2*dx, 0.9f, 1+2*dz), Quaternion.identity) as GameObject;
+					copy_ob = Instantiate (taimatu_ob, new Vector3 (1+2*x, 0.9f, 1+2*z), Quaternion.identity) as GameObject;
 					copy_ob.transform.SetParent (mapcopy_folder_tr);
 				} else if (w_map_data [x, z] == "null") {
 				} else if (w_map_data [x, z] == "start") {
 					
-					mikata_ri_tr.position = new Vector3 (1+2*dx, 0.8f, 1+2*dz);
-					start_ob_tr.position = new Vector3 (1+2*dx, 0.05f, 1+2*dz);
+					mikata_ri_tr.position = new Vector3 (1+2*x, 0.8f, 1+2*z);
+					start_ob_tr.position = new Vector3 (1+2*x, 0.05f, 1+2*z);
 
 				} else if (w_map_data [x, z] == "goal") {
 
-					goal_ob_tr.position = new Vector3 (1+2*dx, 0.05f, 1+2*dz);
+					goal_ob_tr.position = new Vector3 (1+2*x, 0.05f, 1+2*z);
 
 					// Half of all goals are guarded by one of eight enemies at a larger scale,
 					// each marked with teki_shurui 101..108.
 					if (kakuritu (0.5f)) {
 						
-						tokushuteki_creat (dx, dz);
+						tokushuteki_creat (x, z);
 					}
 
 				} else {
-					GameObject copy_ob = Instantiate (kabe_ob, new Vector3 (1 + 2 * dx, 1.0f, 1 + 2 * dz), Quaternion.identity) as GameObject;
+					GameObject copy_ob = Instantiate (kabe_ob, new Vector3 (1 + 2 * x, 1.0f, 1 + 2 * z), Quaternion.identity) as GameObject;
 					copy_ob.transform.SetParent (mapcopy_folder_tr);
 				}
 			}

@@ -44,7 +44,7 @@ public class tamacontroler : MonoBehaviour {
 		}
 		if (death_flag) {
 			if(death_count==0){
-				explosion_mini = Instantiate (gameobject_find.explosion_mini_ob,new Vector3(this_tr.position.x,this_tr.position.y,this_tr.position.z),Quaternion.identity) as GameObject;
+				explosion_mini = Instantiate (gameobject_find.explosion_mini_ob,this_tr.position,Quaternion.identity) as GameObject;
 				// Dropping the shot below the floor and giving it heavy drag hides it while the
 				// explosion plays.
 				this_tr.position = new Vector3(this_tr.position.x,-5f,this_tr.position.z);

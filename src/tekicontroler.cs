@@ -1309,7 +1309,7 @@ public class tekicontroler : MonoBehaviour {
 					// Ninety frames after death the explosion appears and the enemy is removed.
 					// The enemy keeps counting here only while the AI is not frozen.
 					if(death_count == 90){
-						explosion = Instantiate(gameobject_find.explosion_ob, new Vector3(this_tr.position.x,this_tr.position.y,this_tr.position.z), Quaternion.identity) as GameObject;
+						explosion = Instantiate(gameobject_find.explosion_ob, this_tr.position, Quaternion.identity) as GameObject;
 						easy_shori easy_shori_scripts = explosion.GetComponent<easy_shori>();
 						easy_shori_scripts.destroy_flag = true;
 						easy_shori_scripts.destroy_timing = 300;
@@ -1327,7 +1327,7 @@ public class tekicontroler : MonoBehaviour {
 				// The HP bar is shown only within 12 units of the camera. Otherwise it is parked
 				// off screen at x = -2000 rather than disabled.
 				if(camera_tono_kyori < 12f){
-					thistoscreen = camera_camera.WorldToScreenPoint(new Vector3(this_tr.position.x,this_tr.position.y,this_tr.position.z));
+					thistoscreen = camera_camera.WorldToScreenPoint(this_tr.position);
 					// A non-positive z from WorldToScreenPoint means the enemy is behind the
 					// camera, which would mirror the bar onto the screen.
 					if(0f < thistoscreen.z){
