@@ -97,7 +97,7 @@ public class story2 : MonoBehaviour {
 			kakudo-=0.02f;
 			// Orbits the camera 2.9 units from the character, 2 units up; kakudo is in degrees,
 			// starting at 150 and dropping 0.02 per frame.
-			camera_tr.position=new Vector3(mikata_tr.position.x+2.9f*Mathf.Cos(kakudo*2*3.1415926535f/360),mikata_tr.position.y+2,mikata_tr.position.z+2.9f*Mathf.Sin(kakudo*2*3.1415926535f/360));
+			camera_tr.position=new Vector3(mikata_tr.position.x+2.9f*Mathf.Cos(kakudo*2*Mathf.PI/360),mikata_tr.position.y+2,mikata_tr.position.z+2.9f*Mathf.Sin(kakudo*2*Mathf.PI/360));
 			// Yaw of -kakudo-90 keeps the orbiting camera facing the character.
 			camera_tr.eulerAngles=new Vector3(30,-kakudo-90,0);
 			staffroll_retr.anchoredPosition=new Vector2(0, rollcount);
@@ -165,7 +165,7 @@ public class story2 : MonoBehaviour {
 			if(count<20){
 				// Over 20 frames the radius shrinks from 2.9 to 1.95, the angle goes from 105 to
 				// 152.5 degrees, and the height goes from 2 to 1.24.
-				camera_tr.position=new Vector3(mikata_tr.position.x+(2.9f-(count*0.05f))*Mathf.Cos((105+2.5f*count)*2*3.1415926535f/360),mikata_tr.position.y+2-0.04f*count,mikata_tr.position.z+(2.9f-(count*0.05f))*Mathf.Sin((105+2.5f*(count))*2*3.1415926535f/360));
+				camera_tr.position=new Vector3(mikata_tr.position.x+(2.9f-(count*0.05f))*Mathf.Cos((105+2.5f*count)*2*Mathf.PI/360),mikata_tr.position.y+2-0.04f*count,mikata_tr.position.z+(2.9f-(count*0.05f))*Mathf.Sin((105+2.5f*(count))*2*Mathf.PI/360));
 				count++;
 			}
 			camera_tr.LookAt(new Vector3(0,1,0));
