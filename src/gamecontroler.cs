@@ -608,7 +608,7 @@ public class gamecontroler : MonoBehaviour {
 					ken_effect3(2,5,false,0f,1f,1f,2.3f,0.5f,0.2f);
 
 					// C4 also spawns one wide trail 1 unit ahead at a height of 0.5, on top of the
-					// six at line 577.
+					// six ken_effect3 trails above.
 					GameObject ken2_ob_tmp=(GameObject)Instantiate(ken2_ob,new Vector3(mi_ri_tr.position.x+1f*Mathf.Cos((mikata_muki+90.0f)*Mathf.PI/180.0f),0.5f,
 						mi_ri_tr.position.z+1f*Mathf.Sin((mikata_muki+90.0f)*Mathf.PI/180.0f)),Quaternion.identity);
 					ken ken_sc=ken2_ob_tmp.GetComponent<ken>();
@@ -1299,7 +1299,7 @@ public class gamecontroler : MonoBehaviour {
 		// cos/sin positioning.
 		mikata_muki=(3600f-mi_tr.eulerAngles.y)%360;//味方の向き360未満計算
 		// The camera sits 4 units behind the player on the camera_muki heading and 4 units up.
-		// Line 1214 pitches it down 30 degrees.
+		// The next line pitches it down 30 degrees.
 		camera_trans.position=new Vector3(mi_ri_tr.position.x-Mathf.Cos((camera_muki+90.0f)*Mathf.PI/180.0f)*4.0f,4.0f,
 			mi_ri_tr.position.z-Mathf.Sin((camera_muki+90.0f)*Mathf.PI/180.0f)*4.0f);
 		camera_trans.eulerAngles=new Vector3(30f,-camera_muki,0);//カメラに向き代入
@@ -1564,8 +1564,8 @@ public class gamecontroler : MonoBehaviour {
 			hissatu_flag=true;
 			hissatu_count=0;
 
-			// A mass and drag of 1000 pin the rigid body during the cutscene. Lines 1656-1657
-			// restore 1 and 10. If this is changed, both places must change together.
+			// A mass and drag of 1000 pin the rigid body during the cutscene. Count 120 of the
+			// second phase restores 1 and 10. If this is changed, both places must change together.
 			mi_ri_ri.mass=1000f;
 			mi_ri_ri.drag=1000f;
 
@@ -1586,7 +1586,7 @@ public class gamecontroler : MonoBehaviour {
 
 
 			if(hissatu_count<=19){
-				// Counts 0 to 19 add the step 20 times, reaching the target. Line 1463 then snaps
+				// Counts 0 to 19 add the step 20 times, reaching the target. Count 20 then snaps
 				// to the exact value to absorb float drift.
 				camera_muki+=camera_muki_kari;
 				mi_tr.position=new Vector3(mi_ri_tr.position.x,0.0f,mi_ri_tr.position.z);
@@ -1597,7 +1597,7 @@ public class gamecontroler : MonoBehaviour {
 
 			if(hissatu_count<=20){
 				// The field of view drops by 1 per frame for 21 frames here, rises for 19 frames
-				// at line 1517, and is set back to 60 at count 140.
+				// from count 121, and is set back to 60 at count 140.
 				camera_camera.fieldOfView-=1;
 				// Over counts 0 to 20 the camera distance goes from 4 to 3 and the height from 4
 				// to 1.4. At count 10 they are 3.5 and 2.7.
