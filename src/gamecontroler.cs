@@ -1299,7 +1299,7 @@ public class gamecontroler : MonoBehaviour {
 		// cos/sin positioning.
 		mikata_muki=(3600f-mi_tr.eulerAngles.y)%360;//味方の向き360未満計算
 		// The camera sits 4 units behind the player on the camera_muki heading and 4 units up.
-		// The next line pitches it down 30 degrees.
+		// The eulerAngles line below pitches it down 30 degrees.
 		camera_trans.position=new Vector3(mi_ri_tr.position.x-Mathf.Cos((camera_muki+90.0f)*Mathf.PI/180.0f)*4.0f,4.0f,
 			mi_ri_tr.position.z-Mathf.Sin((camera_muki+90.0f)*Mathf.PI/180.0f)*4.0f);
 		camera_trans.eulerAngles=new Vector3(30f,-camera_muki,0);//カメラに向き代入
